@@ -212,6 +212,15 @@ namespace UnityEngine
 			go.transform.SetParentLocal(null);
 		}
 
+		// Sends a message to every component of an object; false when none has that method.
+		public static bool Send(GameObject go, string method, object arg)
+		{
+			bool received = false;
+			foreach (Component c in go.components.ToArray())
+				received |= Invoke(c, method, arg, arg != null);
+			return received;
+		}
+
 		// Sends a message to one component: its method of that name, public or private, with the
 		// argument when it takes one. An IEnumerator result starts as a coroutine.
 		internal static bool Invoke(Component c, string method, object arg, bool hasArg)

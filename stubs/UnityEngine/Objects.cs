@@ -153,10 +153,7 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value)
 		{
-			bool received = false;
-			foreach (Component c in components.ToArray())
-				received |= Engine.Invoke(c, methodName, value, value != null);
-			if (!received)
+			if (!Engine.Send(this, methodName, value))
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
