@@ -12,18 +12,20 @@ public static partial class Scenes
 		Engine.AddScene("Splash", Splash);
 		Engine.AddScene("Mainmenu", Mainmenu);
 		Engine.AddScene("SelectionScreen", SelectionScreen);
+		Engine.AddScene("MiniGame-1", MiniGame1);
+		Engine.AddScene("MiniGame-2", MiniGame2);
 	}
 
 	// What every scene has: the main camera, the canvas, the fade and Exit.
 	static Transform Common(float cameraSize = 360f)
 	{
-		GameObject cam = new GameObject("Main Camera", typeof(Camera));
+		GameObject cam = new GameObject("MainCamera", typeof(Camera));
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);
 		cam.GetComponent<Camera>().orthographicSize = cameraSize;
 		new GameObject("Exit", typeof(Exit));
 		Transform canvas = new GameObject("Canvas", typeof(RectTransform)).transform;
-		Ui("Fade", canvas, 0, 0, 1280, 720).AddComponent<Fade>();
+		Obj("Fade", canvas, 0, 0, typeof(RectTransform), typeof(Image), typeof(Fade));
 		return canvas;
 	}
 

@@ -22,7 +22,7 @@ public class MiniGame1Manager : MonoBehaviour {
 	}
 
 	public void RestartLevel(){
-		Application.LoadLevel("MiniGame-2");
+		Application.LoadLevel("MiniGame-1");
 	}
 
 	IEnumerator CountDownE(){

@@ -7,6 +7,9 @@ using Xunit;
 // Starts the example and drives it with its commands, as a player would.
 static class Game
 {
+	public const string ToMenu = "wait 4\n";
+	public const string ToSelection = "wait 4\nsend MainmenuManager PlayButtonClick\nwait 4\n";
+
 	public static string Play(string commands)
 	{
 		StringWriter output = new StringWriter();

@@ -4,8 +4,8 @@ using Xunit;
 
 public class MenuTests
 {
-	const string ToMenu = "wait 4\n";
-	const string ToSelection = "wait 4\nsend MainmenuManager PlayButtonClick\nwait 4\n";
+	const string ToMenu = Game.ToMenu;
+	const string ToSelection = Game.ToSelection;
 
 	[Fact]
 	public void J1_SplashStoresDefaultsAnimatesAndLoadsTheMenuAfterThreeAndAHalfSeconds()
