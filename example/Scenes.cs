@@ -12,6 +12,7 @@ public static partial class Scenes
 		Engine.AddScene("Splash", Splash);
 		Engine.AddScene("Mainmenu", Mainmenu);
 		Engine.AddScene("SelectionScreen", SelectionScreen);
+		Engine.AddScene("CheckupScreen", CheckupScreen);
 		Engine.AddScene("MiniGame-1", MiniGame1);
 		Engine.AddScene("MiniGame-2", MiniGame2);
 	}

@@ -114,9 +114,9 @@ public class MenuTests
 		Game.More("send SettingButtonsScript HomeButtonClick SelectionScreen\nwait 0.1\n");
 		Assert.False(Game.Get<Image>("JamesMini").enabled);
 		Assert.True(Game.Get<Image>("JulieMini").enabled);
-		string output = Game.More("send SelectionManager James\nwait 6\n");
+		Game.More("send SelectionManager James\nwait 1\n");
 		Assert.Equal(0f, Game.Find("MiniGame1Popup").transform.localScale.x);
-		Assert.Contains("CheckupScreen", output);
+		Assert.Contains("CheckupScreen", Game.More("wait 5\n"));
 		Assert.Equal(2, Game.Pref("SelectedCharacter"));
 	}
 
