@@ -13,6 +13,8 @@ public static partial class Scenes
 		Engine.AddScene("Mainmenu", Mainmenu);
 		Engine.AddScene("SelectionScreen", SelectionScreen);
 		Engine.AddScene("CheckupScreen", CheckupScreen);
+		Engine.AddScene("BrainSurgerySmith", BrainSurgery("Smith"));
+		Engine.AddScene("BrainSurgeryDiana", BrainSurgery("Diana"));
 		Engine.AddScene("MiniGame-1", MiniGame1);
 		Engine.AddScene("MiniGame-2", MiniGame2);
 	}
