@@ -15,6 +15,8 @@ public static partial class Scenes
 		Engine.AddScene("CheckupScreen", CheckupScreen);
 		Engine.AddScene("BrainSurgerySmith", BrainSurgery("Smith"));
 		Engine.AddScene("BrainSurgeryDiana", BrainSurgery("Diana"));
+		Engine.AddScene("TumorSurgeryJames", TumorSurgery("James"));
+		Engine.AddScene("TumorSurgeryJulie", TumorSurgery("Julie"));
 		Engine.AddScene("MiniGame-1", MiniGame1);
 		Engine.AddScene("MiniGame-2", MiniGame2);
 	}
