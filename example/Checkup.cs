@@ -79,7 +79,7 @@ public static partial class Scenes
 		oxygen.stationaryParent = bar;
 		oxygen.hintGO = Inactive(Ui("OxygenHint", canvas, 0, 240));
 		oxygen.oxygenParticle = Particle("OxygenParticle", canvas);
-		oxygen.finishParticle = Particle("OxygenFinishParticle", canvas);
+		oxygen.finishParticle = Particle("OxygenFinishParticle", canvas, true);
 		MachineOfOxygenMaskTool oxygenMachine = Inactive(Ui("OxygenMachine", canvas, 500, -100)).AddComponent<MachineOfOxygenMaskTool>();
 		oxygenMachine.machineValueTxt = Obj("OxygenValue", oxygenMachine.transform, 0, 0, typeof(RectTransform), typeof(Text)).GetComponent<Text>();
 		oxygenMachine.redLightGO = Ui("RedLight", oxygenMachine.transform, 0, 50, 10, 10);

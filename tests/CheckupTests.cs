@@ -35,7 +35,12 @@ public class CheckupTests
 		Assert.Contains("Done BP", Game.More("tap BpTool\nwait 6\n"));
 		Assert.Equal(4, Step);
 		Assert.False(Game.Find("HintForXray").activeSelf);
-		Assert.Contains("Play _heartbeat", Game.More("drag StethoTool StethoToolCollider\nwait 10\n"));
+		Assert.Contains("Play _heartbeat", Game.More("drag StethoTool StethoToolCollider\nwait 3\n"));
+		Assert.True(Game.Get<Renderer>("Heartbeat").material.mainTextureOffset.x < 0);
+		Assert.False(Game.Find("NormalResult").activeSelf);
+		Game.More("wait 3\n");
+		Assert.True(Game.Find("NormalResult").activeSelf);
+		Game.More("wait 4\n");
 		Assert.Equal(5, Step);
 		Assert.True(Game.Find("HintForXray").activeSelf);
 		Game.More("drag MachineTop HeadMachineCollider\nwait 5\n");
@@ -44,6 +49,33 @@ public class CheckupTests
 		Game.More("wait 1.5\n");
 		Assert.True(Game.Find("XRayPopup").activeSelf);
 		Assert.Contains("BrainSurgerySmith", Game.More("send CheckupScreenManager FinihGamePlay\nwait 1.2\n"));
+	}
+
+	[Fact]
+	public void J14_FadeLoadingFacesAndParticlesActInTheirScenes()
+	{
+		Game.Play("wait 4\nload SelectionScreen\nwait 1\n");
+		Assert.InRange(Game.Get<Image>("Fade").alpha, 0.3f, 0.7f);
+		Game.More("wait 1.1\nsend SelectionManager Smith\n");
+		Assert.False(Game.Get<Image>("Fade").enabled);
+		Assert.True(Game.Find("Loading").activeSelf);
+		Game.More("wait 5.2\n");
+		Assert.False(Game.Find("Loading").activeSelf);
+		Game.More("wait 3\n");
+		Assert.StartsWith("eye_", Game.Get<SpriteRenderer>("Character1EyeBlink").sprite.name);
+		Game.More("drag OxygenMaskTool OxygenMaskCollider\nwait 0.5\n");
+		Assert.False(Game.Find("Character1EyeBlink").activeSelf);
+		Assert.True(Game.Find("Character1Pain").activeSelf);
+		string frame = Game.Get<Image>("Character1Pain").sprite.name;
+		Game.More("wait 0.2\n");
+		Assert.StartsWith("pain_", frame);
+		Assert.NotEqual(frame, Game.Get<Image>("Character1Pain").sprite.name);
+		Assert.Equal(20, Game.Get<Renderer>("OxygenParticle").sortingOrder);
+		Game.More("wait 7\n");
+		Assert.Equal("Foreground", Game.Get<Renderer>("OxygenFinishParticle").sortingLayerName);
+		Game.More("wait 7\n");
+		Assert.True(Game.Find("Character1Smile").activeSelf);
+		Assert.False(Game.Find("Character1Pain").activeSelf);
 	}
 
 	[Fact]
