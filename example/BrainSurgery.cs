@@ -11,8 +11,8 @@ public static partial class Scenes
 	{
 		return () => {
 			Transform canvas = Common();
-			GameObject character = Ui("Character", canvas, 0, 0, 400, 600);
-			Ui(patient, character.transform, 0, 0, 400, 600);
+			SurgeryParts parts = new SurgeryParts(canvas, patient);
+			GameObject character = parts.character;
 			BrainSurgeryManager manager = Obj("BrainSurgeryManager", canvas, 0, 0, typeof(BrainSurgeryManager)).GetComponent<BrainSurgeryManager>();
 			manager.objectToolCount = 1;
 			manager.foldedKhaalLocation = "BrainSurgery/khaal";
@@ -22,17 +22,14 @@ public static partial class Scenes
 			manager.headLaaliGO = Target("HeadLaali", character.transform, 0, 150, 120);
 			manager.eyeBlinkGO = Ui("EyeBlink", character.transform, 0, 50);
 			manager.eyeCloseGO = Inactive(Ui("EyeClose", character.transform, 0, 50));
-			manager.popUpDone = Inactive(Ui("PopUpDone", canvas, 0, 0, 600, 400));
-			manager.timerParent = Inactive(Obj("TimerParent", canvas, 0, 300, typeof(RectTransform)));
-			manager.timer = Ui("Timer", manager.timerParent.transform, 0, 0);
-			manager.stitchesGO = new GameObject[5];
-			for (int i = 0; i < 5; i++)
-				manager.stitchesGO[i] = Ui("Stitch" + (i + 1), character.transform, -100 + 50 * i, 120, 20, 20);
-			GameObject moveable = Obj("MoveableParent", canvas, 0, 0, typeof(RectTransform));
-			Transform bars = Obj("BottomBar", canvas, 0, -300, typeof(RectTransform)).transform;
-			manager.bar1 = Obj("Bar1", bars, 0, -300, typeof(RectTransform));
-			manager.bar2 = Obj("Bar2", bars, 0, -300, typeof(RectTransform));
-			manager.bar3 = Obj("Bar3", bars, 0, -300, typeof(RectTransform));
+			manager.popUpDone = parts.popUpDone;
+			manager.timerParent = parts.timerParent;
+			manager.timer = parts.timer;
+			manager.stitchesGO = parts.stitches;
+			manager.bar1 = parts.bar1;
+			manager.bar2 = parts.bar2;
+			manager.bar3 = parts.bar3;
+			GameObject moveable = parts.moveable;
 			Transform trays = Obj("Trays", canvas, 300, 100, typeof(RectTransform)).transform;
 
 			GameObject trimmerParent = Obj("TrimmerParent", canvas, 500, 150);
@@ -195,6 +192,30 @@ public static partial class Scenes
 				tweezer.gameObject, cotton, steelCap.gameObject, screw.gameObject, driver.gameObject, tweezer2.gameObject, sew.gameObject,
 				Tool("BarItem11", manager.bar3.transform, 200) };
 		};
+	}
+
+	// What both surgeries hold: the patient, the done popup, the stitch timer, the moveable parent
+	// and three bars parked below the screen until the manager raises one.
+	class SurgeryParts
+	{
+		public GameObject character, popUpDone, timerParent, timer, moveable, bar1, bar2, bar3;
+		public GameObject[] stitches = new GameObject[5];
+
+		public SurgeryParts(Transform canvas, string patient)
+		{
+			character = Ui("Character", canvas, 0, 0, 400, 600);
+			Ui(patient, character.transform, 0, 0, 400, 600);
+			popUpDone = Inactive(Ui("PopUpDone", canvas, 0, 0, 600, 400));
+			timerParent = Inactive(Obj("TimerParent", canvas, 0, 300, typeof(RectTransform)));
+			timer = Ui("Timer", timerParent.transform, 0, 0);
+			for (int i = 0; i < 5; i++)
+				stitches[i] = Ui("Stitch" + (i + 1), character.transform, -100 + 50 * i, 120, 20, 20);
+			moveable = Obj("MoveableParent", canvas, 0, 0, typeof(RectTransform));
+			Transform bars = Obj("BottomBar", canvas, 0, -300, typeof(RectTransform)).transform;
+			bar1 = Obj("Bar1", bars, 0, -300, typeof(RectTransform));
+			bar2 = Obj("Bar2", bars, 0, -300, typeof(RectTransform));
+			bar3 = Obj("Bar3", bars, 0, -300, typeof(RectTransform));
+		}
 	}
 
 	// Marker or knife: dragged by its box onto the head, then steered along the incision by its

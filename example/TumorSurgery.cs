@@ -11,25 +11,22 @@ public static partial class Scenes
 	{
 		return () => {
 			Transform canvas = Common();
-			GameObject character = Ui("Character", canvas, 0, 0, 400, 600);
-			Ui(patient, character.transform, 0, 0, 400, 600);
+			SurgeryParts parts = new SurgeryParts(canvas, patient);
+			GameObject character = parts.character;
 			TumorSurgeryManager manager = Obj("TumorSurgeryManager", canvas, 0, 0, typeof(TumorSurgeryManager)).GetComponent<TumorSurgeryManager>();
 			manager.objectToolCount = 1;
 			manager.khaalGO = Ui("Khaal", character.transform, 0, 150, 200, 100);
 			Target("KhaalCollider", character.transform, 0, 150, 120);
 			manager.headSewColliderGO = Inactive(Ui("HeadSewCollider", character.transform, 0, 100, 200, 20));
 			manager.microscopePanelGO = Inactive(Obj("MicroscopePanel", canvas, 0, 0, typeof(RectTransform)));
-			manager.popUpDone = Inactive(Ui("PopUpDone", canvas, 0, 0, 600, 400));
-			manager.timerParent = Inactive(Obj("TimerParent", canvas, 0, 300, typeof(RectTransform)));
-			manager.timer = Ui("Timer", manager.timerParent.transform, 0, 0);
-			manager.stitchesGO = new GameObject[5];
-			for (int i = 0; i < 5; i++)
-				manager.stitchesGO[i] = Ui("Stitch" + (i + 1), character.transform, -100 + 50 * i, 120, 20, 20);
-			GameObject moveable = Obj("MoveableParent", canvas, 0, 0, typeof(RectTransform));
-			Transform bars = Obj("BottomBar", canvas, 0, -300, typeof(RectTransform)).transform;
-			manager.bar1 = Obj("Bar1", bars, 0, -300, typeof(RectTransform));
-			manager.bar2 = Obj("Bar2", bars, 0, -300, typeof(RectTransform));
-			manager.bar3 = Obj("Bar3", bars, 0, -300, typeof(RectTransform));
+			manager.popUpDone = parts.popUpDone;
+			manager.timerParent = parts.timerParent;
+			manager.timer = parts.timer;
+			manager.stitchesGO = parts.stitches;
+			manager.bar1 = parts.bar1;
+			manager.bar2 = parts.bar2;
+			manager.bar3 = parts.bar3;
+			GameObject moveable = parts.moveable;
 
 			TumorTweezerTool tweezer = Tool("TumorTweezerTool", manager.bar1.transform, 0).AddComponent<TumorTweezerTool>();
 			tweezer.tag = "TweezerTool";

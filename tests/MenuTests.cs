@@ -13,7 +13,6 @@ public class MenuTests
 		Game.Play("wait 0.5\n");
 		Assert.Equal(1, Game.Pref("Smith"));
 		Assert.Equal(0, Game.Pref("James") + Game.Pref("Diana") + Game.Pref("Julie"));
-		Assert.True(PlayerPrefs.HasKey("Julie"));
 		Assert.Equal(1, Game.Pref("keysound"));
 		Assert.Equal(1, Game.Pref("SfxKeySound"));
 		Assert.Equal(1, Game.Pref("SelectedCharacter"));

@@ -79,7 +79,6 @@ namespace UnityEngine
 		internal bool inScene;
 		bool _activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 
@@ -174,12 +173,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			GameObject[] found = FindGameObjectsWithTag(tag);
-			return found.Length > 0 ? found[0] : null;
-		}
-
 		// A copy of the object, its children and components; references inside the copied tree
 		// point at the copies, as Unity's Instantiate does.
 		internal static GameObject CloneTree(GameObject src)
@@ -195,7 +188,7 @@ namespace UnityEngine
 								f.SetValue(o, map[v]);
 						}
 			foreach (Component c in Engine.ComponentsBelow(copy))
-				if (copy.activeInHierarchy && Engine.Running) c.OnActivate();
+				if (c.go.activeInHierarchy && Engine.Running) c.OnActivate();
 			return copy;
 		}
 
@@ -274,8 +267,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return _enabled && go.activeInHierarchy; } }
-
 		internal override void OnActivate()
 		{
 			base.OnActivate();
@@ -328,13 +319,11 @@ namespace UnityEngine
 
 		public void StopCoroutine(IEnumerator routine) { routines.RemoveAll(c => c.Runs(routine)); }
 		public void StopCoroutine(Coroutine routine) { routines.Remove(routine); }
-		public void StopCoroutine(string methodName) { routines.RemoveAll(c => c.Named(methodName)); }
-		public void StopAllCoroutines() { routines.Clear(); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform _parent;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -373,9 +362,7 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 lossyScale
 		{
@@ -445,7 +432,6 @@ namespace UnityEngine
 		}
 
 		internal bool Runs(IEnumerator routine) { return ReferenceEquals(first, routine); }
-		internal bool Named(string method) { return first.GetType().Name.Contains("<" + method + ">"); }
 
 		internal bool Ready
 		{
@@ -480,9 +466,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
