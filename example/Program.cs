@@ -88,7 +88,7 @@ public static class Program
 			break;
 		case "pause":
 			foreach (bool paused in new[] { true, false })
-				foreach (GameObject go in Engine.AllObjects())
+				foreach (GameObject go in Engine.SceneObjects())
 					Engine.Send(go, "OnApplicationPause", paused);
 			Engine.Step();
 			break;

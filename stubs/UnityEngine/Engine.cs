@@ -50,11 +50,9 @@ namespace UnityEngine
 		// Builds a level at once, as the player does with scene 0 at launch.
 		public static void LoadNow(string name)
 		{
-			int index = scenes.FindIndex(s => s.Key == name);
-			if (index < 0) {
-				Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build list");
+			int index = SceneIndex(name);
+			if (index < 0)
 				return;
-			}
 			foreach (GameObject go in objects.ToArray())
 				if (!go.transform.root.gameObject.keep)
 					DestroyNow(go);
@@ -67,10 +65,17 @@ namespace UnityEngine
 
 		internal static void RequestLoad(string name)
 		{
-			if (scenes.FindIndex(s => s.Key == name) < 0)
-				Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build list");
-			else
+			if (SceneIndex(name) >= 0)
 				pendingLevel = name;
+		}
+
+		// The scene's build index; an unknown name logs an error and gives -1.
+		static int SceneIndex(string name)
+		{
+			int index = scenes.FindIndex(s => s.Key == name);
+			if (index < 0)
+				Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build list");
+			return index;
 		}
 
 		internal static void RequestLoad(int index)
@@ -153,13 +158,13 @@ namespace UnityEngine
 		// Takes an object out of the scene so it serves only as a prefab for Instantiate.
 		public static void MakePrefab(GameObject go)
 		{
-			foreach (Component c in ComponentsBelow(go))
+			foreach (Component c in ComponentsBelow(go)) {
 				c.go.inScene = false;
-			foreach (Component c in ComponentsBelow(go))
 				objects.Remove(c.go);
+			}
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects() { return objects.ToArray(); }
+		public static IEnumerable<GameObject> SceneObjects() { return objects.ToArray(); }
 
 		static IEnumerable<Component> ActiveComponents()
 		{
@@ -184,8 +189,6 @@ namespace UnityEngine
 			return objects.FirstOrDefault(go => go.name == name && !go.destroyed);
 		}
 
-		public static IEnumerable<GameObject> AllObjects() { return objects.ToArray(); }
-
 		internal static void ScheduleDestroy(Object obj, float t)
 		{
 			pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
@@ -198,7 +201,7 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go == null) {
 				Component c = (Component)obj;
-				if (c is Behaviour) ((Behaviour)c).OnDeactivate();
+				c.OnDeactivate();
 				c.destroyed = true;
 				c.go.components.Remove(c);
 				return;
