@@ -111,9 +111,7 @@ namespace UnityEngine
 			if (to.destroyed || to.go.destroyed)
 				return;
 			object arg = trigger ? (object)other : new Collision2D { collider = other };
-			foreach (Component c in to.go.components.ToArray())
-				if (c is MonoBehaviour)
-					Engine.Invoke(c, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", arg, true);
+			Engine.Send(to.go, (trigger ? "OnTrigger" : "OnCollision") + phase + "2D", arg);
 		}
 
 		static bool Overlap(Collider2D a, Collider2D b)
