@@ -19,6 +19,7 @@ public static class Program
 	{
 		Engine.Reset();
 		Scenes.Register();
+		Engine.Out = output;
 		Engine.LoadNow("Splash");
 		held = null;
 		Commands(input, output);
@@ -74,6 +75,13 @@ public static class Program
 		case "tap":
 			Down(Find(w[1]));
 			Up();
+			break;
+		case "pick":
+			UIPopupList list = Find(w[1]).GetComponent<UIPopupList>();
+			if (list == null || !list.items.Contains(w[2]))
+				throw new ArgumentException(w[1] + " has no item " + w[2]);
+			list.value = w[2];
+			Engine.Step();
 			break;
 		case "key":
 			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true));

@@ -110,7 +110,7 @@ public class MenuTests
 	{
 		Game.Play(ToSelection);
 		PlayerPrefs.SetInt("James", 1);
-		Game.More("send SettingButtonsScript HomeButtonClick SelectionScreen\nwait 0.1\n");
+		Game.More("send SettingButtonsScript HomeButtonClick SelectionScreen\n");
 		Assert.False(Game.Get<Image>("JamesMini").enabled);
 		Assert.True(Game.Get<Image>("JulieMini").enabled);
 		Game.More("send SelectionManager James\nwait 1\n");
@@ -145,7 +145,7 @@ public class MenuTests
 	[Fact]
 	public void J12_SampleHooksReachTheirStandIns()
 	{
-		string output = Game.Play("wait 1\nsend AdsController showRewardedVideo\nsend AdsController showBanner\nsend AdsController hideBanner\n"
+		string output = Game.Play("send AdsController showRewardedVideo\nsend AdsController showBanner\nsend AdsController hideBanner\n"
 			+ "send AdsController showExitAd\nsend AdsController showPauseAd\nsend AdsController showGamePlayAd\nsend AdsController showMainMenu\n"
 			+ "send AdsController logEvent\nsend AdsController sendFeedbackEmail\nsend AdsController rateApp\n"
 			+ "send AdsController showAcievements\nsend AdsController showLeaderboard\n");
@@ -169,10 +169,11 @@ public class MenuTests
 	{
 		Game.Play(ToMenu);
 		UIPopupList list = Game.Get<UIPopupList>("LanguageList");
-		Assert.Equal(new[] { "English" }, list.items);
+		Assert.Equal(new[] { "English", "Deutsch" }, list.items);
 		Assert.Equal("English", list.value);
-		list.value = "Deutsch";
-		Assert.Equal("Deutsch", Localization.language);
+		Assert.Contains("Localization.language = Deutsch", Game.More("pick LanguageList Deutsch\n"));
+		Assert.Contains("cannot do", Game.More("pick LanguageList Klingon\n"));
+		Assert.Equal("Deutsch", list.value);
 		Game.More("send ButtonActivate OnClick\n");
 		Assert.False(Game.Find("Panel").activeSelf);
 	}

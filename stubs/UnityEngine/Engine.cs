@@ -47,7 +47,8 @@ namespace UnityEngine
 
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
-		// Builds a level at once, as the player does with scene 0 at launch.
+		// Builds a level at once and gives its objects Awake, OnEnable and Start before any input, as
+		// the player does with scene 0 at launch.
 		public static void LoadNow(string name)
 		{
 			int index = SceneIndex(name);
@@ -61,6 +62,21 @@ namespace UnityEngine
 			Application.loadedLevel = index;
 			scenes[index].Value();
 			Log("Loaded level " + name);
+			StartNew();
+			Running = false;
+		}
+
+		// Awake and OnEnable, then Start, for the components that have not had them yet.
+		static void StartNew()
+		{
+			Running = true;
+			foreach (Component c in ActiveComponents())
+				if (!c.awoken) c.OnActivate();
+			foreach (Component c in ActiveComponents())
+				if (!c.started && (!(c is Behaviour) || ((Behaviour)c).enabled) && c.awoken) {
+					c.started = true;
+					Invoke(c, "Start", null, false);
+				}
 		}
 
 		internal static void RequestLoad(string name)
@@ -98,14 +114,7 @@ namespace UnityEngine
 		public static void Step()
 		{
 			Time.frameCount++;
-			Running = true;
-			foreach (Component c in ActiveComponents())
-				if (!c.awoken) c.OnActivate();
-			foreach (Component c in ActiveComponents())
-				if (!c.started && (!(c is Behaviour) || ((Behaviour)c).enabled) && c.awoken) {
-					c.started = true;
-					Invoke(c, "Start", null, false);
-				}
+			StartNew();
 			foreach (Component c in ActiveComponents())
 				if (c.started && c is MonoBehaviour && ((MonoBehaviour)c).enabled)
 					Invoke(c, "FixedUpdate", null, false);
