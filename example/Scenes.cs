@@ -80,7 +80,7 @@ public static partial class Scenes
 		menu.loadingGO.AddComponent<Loading>();
 		Settings(canvas);
 		GameObject list = Ui("LanguageList", canvas, -500, 300);
-		list.AddComponent<UIPopupList>().items.Add("Deutsch");
+		list.AddComponent<UIPopupList>();
 		list.AddComponent<LanguageSelection>();
 		UIButtonActivate activate = Ui("ButtonActivate", canvas, 500, 300).AddComponent<UIButtonActivate>();
 		activate.target = Ui("Panel", canvas, 0, 0, 600, 400);
