@@ -269,22 +269,18 @@ public class KnifeTool : MonoBehaviour
         }
     }
     
-    /// <summary>
-    /// Unlike Rotate2 and Rotate3, the tween and sound here are outside the guard, so every call
-    /// rotates and plays the sound.
-    /// </summary>
     public void Rotate1()
     {
         if (!isRotate1)
         {
             isRotate1 = true;
+        
+            iTween.RotateTo(childMarkerGO.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 109),
+                "time",0.2f,
+                "islocal",true));
+        
+            _soundController.PlayPopupWooshSound();
         }
-        
-        iTween.RotateTo(childMarkerGO.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 109),
-            "time",0.2f,
-            "islocal",true));
-        
-        _soundController.PlayPopupWooshSound();
     }
    
     public void Rotate2()

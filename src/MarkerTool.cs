@@ -255,22 +255,18 @@ public class MarkerTool : MonoBehaviour
         }
     }
     
-    /// <summary>
-    /// The guard does not cover the tween, so repeated calls rotate the tool and play the sound
-    /// again.
-    /// </summary>
     public void Rotate1()
     {
         if (!isRotate1)
         {
             isRotate1 = true;
+        
+            iTween.RotateTo(childMarkerGO.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 109),
+                "time",0.2f,
+                "islocal",true));
+        
+            _soundController.PlayPopupWooshSound();
         }
-        
-        iTween.RotateTo(childMarkerGO.gameObject, iTween.Hash("rotation", new Vector3(0, 0, 109),
-            "time",0.2f,
-            "islocal",true));
-        
-        _soundController.PlayPopupWooshSound();
     }
    
     public void Rotate2()

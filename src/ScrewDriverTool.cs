@@ -237,7 +237,7 @@ public class ScrewDriverTool : MonoBehaviour {
         transform.parent = stationaryParent.transform;
         _rectTransform.pivot = new Vector2(0.5f, 0.5f);
 
-        _boxCollider2D.enabled = true;
+        _boxCollider2D.enabled = false;
 
         imgOfTool.sprite = spriteOfStationaryTool;
         imgOfTool.SetNativeSize();

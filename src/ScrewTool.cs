@@ -117,9 +117,7 @@ public class ScrewTool : MonoBehaviour {
 
             _brainSurgeryManager.anyToolSelected = true;
 
-            // This calls StartToolPopAnim, unlike the other tools, which call StopToolPopAnim when
-            // a drag begins.
-            _brainSurgeryManager.StartToolPopAnim();
+            _brainSurgeryManager.StopToolPopAnim();
         }
     }
 

@@ -67,9 +67,8 @@ public class SkullCollectTray : MonoBehaviour {
             Debug.Log("CrackCollided WITH " + other);
             count++;
 
-            // The step is done on the seventeenth hit; every later hit calls MoveAway and Bar2
-            // again, because count is never reset.
-            if (count > 16) {
+            // The step is done on the seventeenth hit; later hits change nothing.
+            if (count == 17) {
                 MoveAway();
 
                 _brainSurgeryManager.Bar2();

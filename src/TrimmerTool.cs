@@ -20,6 +20,7 @@ public class TrimmerTool : MonoBehaviour
     private Sprite spriteOfStationaryTool;
     private Sprite spriteOfMoveableTool;
     private int count = 0;
+    private bool isTrimmed;
     private Fade _fade;
     public GameObject bgForMasking;
     public GameObject bottomGOForMasking;
@@ -92,9 +93,10 @@ public class TrimmerTool : MonoBehaviour
 
         Debug.Log("onmouseup called");
         // Same as count >= collidersCount; with collidersCount 0 the first release already
-        // finishes.
-        if (count > (collidersCount - 1))
+        // finishes. Only the first such release starts the fade.
+        if (count > (collidersCount - 1) && !isTrimmed)
         {
+            isTrimmed = true;
             Debug.Log("Trimmed");
             StartCoroutine(FadeInOutE());
         }
@@ -162,12 +164,12 @@ public class TrimmerTool : MonoBehaviour
     }
 
     /// <summary>
-    /// Stay fires for any overlapping collider, not only the mask; canDraw limits drawing to while
-    /// the mask is touched.
+    /// Stay fires for any overlapping collider, not only the mask; canDraw and canMove limit drawing
+    /// to while the mask is touched by the held tool.
     /// </summary>
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (canDraw)
+        if (canDraw && canMove)
         {
             DrawImage();
         }

@@ -126,6 +126,7 @@ public class TumorTweezerTool : MonoBehaviour
         else if (other.gameObject.tag == "KhaalCollectTray" && isCollectedKhaal)
         {
             imgOfTool.sprite = spriteOfMovableTool;
+            isCollectedKhaal = false;
             MoveBack();
             Debug.Log("Khaal collect tray collision");
             khaalTransferedToTray = true;

@@ -121,6 +121,7 @@ public class TweezerToolBar2 : MonoBehaviour
             if (canMove)
             {
                 canMove = false;
+                isCollectedKhaal = false;
                 Debug.Log("Collided with head khaal attach");
                 imgOfTool.sprite = spriteOfMovableTool;
                 StartCoroutine(KhaalAttachToHeadE());

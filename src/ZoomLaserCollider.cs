@@ -45,7 +45,7 @@ public class ZoomLaserCollider : MonoBehaviour
         {
             Debug.Log("laser out");
             isCollided = false;
-            if (dirtRemoveRoutine != null)
+            if (dirtRemoveRoutine != null && !isFinished)
                 StopCoroutine(dirtRemoveRoutine);
         }
     }
@@ -62,15 +62,16 @@ public class ZoomLaserCollider : MonoBehaviour
             dirtGO.transform.localScale = new Vector3(size, size, size);
             yield return new WaitForSeconds(.2f);
             // Fades alpha to 0 over 1 s, then destroys the dirt, notifies the manager and destroys
-            // this object a second later. isFinished stops the loop from running again.
+            // this object a second later. isFinished, set as the fade starts, stops the loop from
+            // running again and keeps a laser exit from stopping the fade.
             if (count > 10)
             {
 
+                isFinished = true;
                 _soundController.PlayDoneEffectSound();
                 imgOfThis.CrossFadeAlpha(0f, 1f, true);
                 yield return new WaitForSeconds(1f);
                 Debug.Log("finish");
-                isFinished = true;
                 Destroy(dirtGO.gameObject);
                 _zoomScreenManager.DirtRemoved();
                 _zoomScreenManager.SceneComplete();

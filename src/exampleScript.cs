@@ -17,14 +17,17 @@ public class exampleScript : MonoBehaviour, IGSSInAppPurchases {
 	private bool purchaseSuccess;
 
 	/// <summary>
-	/// The subscription added here is never removed in this class, so the handler stays attached
-	/// after this object is destroyed.
+	/// The subscription added here is removed in OnDestroy.
 	/// </summary>
 	void Start () {
 
 		// Subscribing to the rewarded video completed event to reward the user here
 		ConsoliAds.onRewardedVideoAdCompletedEvent += onRewardedVideoAdCompleted;
 
+	}
+
+	void OnDestroy () {
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= onRewardedVideoAdCompleted;
 	}
 
 	//--------------------------------------------

@@ -43,6 +43,9 @@ public class BrainSurgeryTests
 		Game.More("drag TweezerToolBar2 KhaalCollectTray\nwait 0.5\ndrag TweezerToolBar2 HeadKhaalAttach\nwait 3\n");
 		Assert.Equal(10, Step);
 		Assert.True(Game.Find("HeadSew").activeSelf);
+		Vector3 tray = Game.Find("TweezerToolBar2").transform.localPosition;
+		Game.More("drag TweezerToolBar2 300,200\nwait 0.5\n");
+		Assert.Equal(tray, Game.Find("TweezerToolBar2").transform.localPosition);
 		Game.More(Each("drag SewTool SewCollider{0}\nwait 1.6\n", 13) + "wait 6\n");
 		Assert.Equal(11, Step);
 		Assert.False(Game.Find("PopUpDone").activeSelf);

@@ -37,7 +37,7 @@ public class TumorSurgeryTests
 		Game.More("send TumorSurgeryManager EnableMicroscope\nwait 1.5\n");
 		Assert.True(Game.Find("MicroscopePanel").activeSelf);
 		for (int i = 1; i <= 3; i++)
-			Game.More(string.Format("drag Zoom ZoomDirt{0}\nwait 1.2\ndown ZoomLaser\nmove DirtCollider{0}\nwait 3.5\nup\nwait 1.5\n", i));
+			Game.More(string.Format("drag Zoom ZoomDirt{0}\nwait 1.2\ndown ZoomLaser\nmove DirtCollider{0}\nwait {1}\nup\nwait 1.5\n", i, i < 3 ? "3.5" : "2.6"));
 		Assert.Null(Game.Find("ZoomDirt3"));
 		Game.More("wait 2\n");
 		Assert.False(Game.Find("MicroscopePanel").activeSelf);

@@ -211,12 +211,14 @@ namespace UnityEngine
 			if (go == null) {
 				Component c = (Component)obj;
 				c.OnDeactivate();
+				if (c.awoken) Invoke(c, "OnDestroy", null, false);
 				c.destroyed = true;
 				c.go.components.Remove(c);
 				return;
 			}
 			foreach (Component c in ComponentsBelow(go)) {
 				c.OnDeactivate();
+				if (c.awoken) Invoke(c, "OnDestroy", null, false);
 				c.destroyed = true;
 				c.go.destroyed = true;
 				objects.Remove(c.go);
