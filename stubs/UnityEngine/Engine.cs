@@ -210,20 +210,24 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go == null) {
 				Component c = (Component)obj;
-				c.OnDeactivate();
-				if (c.awoken) Invoke(c, "OnDestroy", null, false);
-				c.destroyed = true;
+				Teardown(c);
 				c.go.components.Remove(c);
 				return;
 			}
 			foreach (Component c in ComponentsBelow(go)) {
-				c.OnDeactivate();
-				if (c.awoken) Invoke(c, "OnDestroy", null, false);
-				c.destroyed = true;
+				Teardown(c);
 				c.go.destroyed = true;
 				objects.Remove(c.go);
 			}
 			go.transform.SetParentLocal(null);
+		}
+
+		// OnDisable, then OnDestroy for a component that had Awake, as the engine does.
+		static void Teardown(Component c)
+		{
+			c.OnDeactivate();
+			if (c.awoken) Invoke(c, "OnDestroy", null, false);
+			c.destroyed = true;
 		}
 
 		// Sends a message to every component of an object; false when none has that method.
