@@ -48,8 +48,8 @@ public class AnimationManager : MonoBehaviour {
 				yield return new WaitForSeconds (0.1f);
 			}
 			// 1 to 3 blinks, each lasting 1.85 seconds.
-			int randomWait = Random.Range(1,4);
-			for (int j = 0; j < randomWait; j++) {
+			int blinkCount = Random.Range(1,4);
+			for (int j = 0; j < blinkCount; j++) {
 				imgOfCharacter.sprite = spriteSimple;
 				imgOfDoctor.sprite = spriteEyeopened;
 				yield return new WaitForSeconds (0.1f);

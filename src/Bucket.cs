@@ -6,7 +6,7 @@ public class Bucket : MonoBehaviour {
 	private float movex;
 	private float movey;
 	private Rigidbody2D _rigidbody2D;
-	private float currentMouserPosX,previousMousePosX;
+	private float currentMousePosX,previousMousePosX;
 	private MiniGame2Manager _miniGame2Manager;
 	private bool canMove = true;
 	void Start () {
@@ -25,7 +25,7 @@ public class Bucket : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0))
 			previousMousePosX = Input.mousePosition.x;
 		if(Input.GetMouseButtonUp(0)){
-			currentMouserPosX = Input.mousePosition.x;
+			currentMousePosX = Input.mousePosition.x;
 			SwipeDetect();
 		}
 	}
@@ -37,9 +37,9 @@ public class Bucket : MonoBehaviour {
 	/// Only the horizontal direction counts; a release at the same x does nothing.
 	/// </summary>
 	private void SwipeDetect(){
-		if(currentMouserPosX > previousMousePosX)
+		if(currentMousePosX > previousMousePosX)
 			MoveRight();
-		else if (currentMouserPosX < previousMousePosX)
+		else if (currentMousePosX < previousMousePosX)
 			MoveLeft();
 	}
 

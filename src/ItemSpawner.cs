@@ -17,12 +17,12 @@ public class ItemSpawner : MonoBehaviour {
 	/// </summary>
 	IEnumerator CollectableSpawnerE(){
 		while (true) {
-			int a = Random.Range(0,3);
-			if(a == 0)
+			int lane = Random.Range(0,3);
+			if(lane == 0)
 				SpawnPosition1();
-			else if(a == 1)
+			else if(lane == 1)
 				SpawnPosition2();
-			else if(a == 2)
+			else if(lane == 2)
 				SpawnPosition3();
 			yield return new WaitForSeconds (0.8f);
 		}

@@ -36,7 +36,7 @@ public class ScrewDriverTool : MonoBehaviour {
     List<GameObject> collidedGO;
 
     public GameObject khaalCollectTrayGO;
-    KhaalCollectTray _khallCollectTray;
+    KhaalCollectTray _khaalCollectTray;
 
     public GameObject headKhaalAttachGO;
 
@@ -64,7 +64,7 @@ public class ScrewDriverTool : MonoBehaviour {
 
         _boxCollider2D = GetComponent<BoxCollider2D>();
 
-        _khallCollectTray = khaalCollectTrayGO.GetComponent<KhaalCollectTray>();
+        _khaalCollectTray = khaalCollectTrayGO.GetComponent<KhaalCollectTray>();
     }
 
     private void FixedUpdate() {
@@ -248,7 +248,7 @@ public class ScrewDriverTool : MonoBehaviour {
         // dragged again.
         if (count > 5) {
             canMove = false;
-            _khallCollectTray.MoveInWithKhaal();
+            _khaalCollectTray.MoveInWithKhaal();
             headKhaalAttachGO.SetActive(true);
             _boxCollider2D.enabled = false;
         }

@@ -57,7 +57,7 @@ public class SpriteRendererEyeBlink : MonoBehaviour {
 			}
 			// The eye is left open during the pause whatever blink count was chosen.
 			srOfThis.sprite = spriteEyeFullOpen;
-			yield return new WaitForSeconds ((float)ran);
+			yield return new WaitForSeconds (ran);
 		}
 	}
 }
