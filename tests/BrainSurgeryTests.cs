@@ -12,7 +12,7 @@ public class BrainSurgeryTests
 	}
 
 	[Fact]
-	public void J9_TheWholeOperationEndsInTheDonePopupAndBackToSelection()
+	public void TheWholeOperationEndsInTheDonePopupAndBackToSelection()
 	{
 		Game.Play(Game.ToSelection + "send SelectionManager Smith\nwait 6\n");
 		Assert.Contains("Loaded level BrainSurgerySmith", Game.More("send CheckupScreenManager SwitchToNextGamePlay\nwait 2\n"));

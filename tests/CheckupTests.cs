@@ -12,7 +12,7 @@ public class CheckupTests
 	static Vector3 Local(string name) { return Game.Find(name).transform.localPosition; }
 
 	[Fact]
-	public void J8_EachToolInItsTurnThenTheXRayAskForThePatientsSurgery()
+	public void EachToolInItsTurnThenTheXRayAskForThePatientsSurgery()
 	{
 		Assert.Contains("Loaded level CheckupScreen", Game.Play(ToCheckup));
 		Assert.True(Game.Find("Character1").activeSelf);
@@ -52,7 +52,7 @@ public class CheckupTests
 	}
 
 	[Fact]
-	public void J14_FadeLoadingFacesAndParticlesActInTheirScenes()
+	public void FadeLoadingFacesAndParticlesActInTheirScenes()
 	{
 		Game.Play("wait 4\nload SelectionScreen\nwait 1\n");
 		Assert.InRange(Game.Get<Image>("Fade").alpha, 0.3f, 0.7f);

@@ -4,11 +4,8 @@ using Xunit;
 
 public class MenuTests
 {
-	const string ToMenu = Game.ToMenu;
-	const string ToSelection = Game.ToSelection;
-
 	[Fact]
-	public void J1_SplashStoresDefaultsAnimatesAndLoadsTheMenuAfterThreeAndAHalfSeconds()
+	public void SplashStoresDefaultsAnimatesAndLoadsTheMenuAfterThreeAndAHalfSeconds()
 	{
 		Game.Play("wait 0.5\n");
 		Assert.Equal(1, Game.Pref("Smith"));
@@ -23,9 +20,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_MainMenuPlaysMusicAdsPulseAndPlayLeadsToSelection()
+	public void MainMenuPlaysMusicAdsPulseAndPlayLeadsToSelection()
 	{
-		string output = Game.Play(ToMenu);
+		string output = Game.Play(Game.ToMenu);
 		Assert.Contains("Play _bgMusic", output);
 		Assert.Contains("ConsoliAds interstitial MAIN_MENU", output);
 		Game.More("wait 4.66\n");
@@ -38,7 +35,7 @@ public class MenuTests
 		Assert.True(Game.Get<Image>("Fade").enabled);
 		Assert.True(Game.Get<Image>("Fade").alpha > 0.5f);
 		Assert.Contains("Loaded level SelectionScreen", Game.More("wait 0.5\n"));
-		output = Game.Play(ToMenu + "send MainmenuManager RateUsBtn\nsend MainmenuManager MoreGames\nsend MainmenuManager PrivacyPolicy\nsend MainmenuManager Restart\n");
+		output = Game.Play(Game.ToMenu + "send MainmenuManager RateUsBtn\nsend MainmenuManager MoreGames\nsend MainmenuManager PrivacyPolicy\nsend MainmenuManager Restart\n");
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.Kids.brain.doctor.hospital", output);
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio", output);
 		Assert.Contains("OpenURL https://itunes.apple.com/us/artist/example-studio/id000000000", output);
@@ -47,9 +44,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_SettingsSlideTheButtonsOutAndBackFlipMusicAndGoHome()
+	public void SettingsSlideTheButtonsOutAndBackFlipMusicAndGoHome()
 	{
-		Game.Play(ToMenu + "send SettingButtonsScript settingBtnClick\n");
+		Game.Play(Game.ToMenu + "send SettingButtonsScript settingBtnClick\n");
 		Assert.False(Game.Get<Button>("SettingBtn").interactable);
 		Game.More("wait 0.5\n");
 		Assert.Equal(193f, Game.Find("HomeBtn").transform.localPosition.y, 1);
@@ -72,7 +69,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_EffectsPlayOnlyWhileOnAndMusicFollowsItsFlag()
+	public void EffectsPlayOnlyWhileOnAndMusicFollowsItsFlag()
 	{
 		Assert.Contains("Play _BtnButtonTap", Game.Play("wait 1\nkey A\n"));
 		string output = Game.More("key S\nkey A\nsend SoundController PlayLaserSound\nsend SoundController PlayDoneEffectSound\n");
@@ -88,13 +85,13 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_SmithGoesToCheckupAndLockedCharactersOpenTheirMiniGame()
+	public void SmithGoesToCheckupAndLockedCharactersOpenTheirMiniGame()
 	{
-		string output = Game.Play(ToSelection + "send SelectionManager Smith\nwait 6\n");
+		string output = Game.Play(Game.ToSelection + "send SelectionManager Smith\nwait 6\n");
 		Assert.Contains("ConsoliAds interstitial LOADING_2", output);
 		Assert.Contains("CheckupScreen", output);
 		Assert.Equal(1, Game.Pref("SelectedCharacter"));
-		output = Game.Play(ToSelection + "send SelectionManager Diana\nwait 1\n");
+		output = Game.Play(Game.ToSelection + "send SelectionManager Diana\nwait 1\n");
 		Assert.Equal(1f, Game.Find("MiniGame2Popup").transform.localScale.x, 2);
 		Assert.True(Game.Get<Image>("TransBg").enabled);
 		Assert.Equal(3, Game.Pref("SelectedCharacter"));
@@ -102,13 +99,13 @@ public class MenuTests
 		Assert.Equal(0f, Game.Find("MiniGame2Popup").transform.localScale.x, 2);
 		Assert.False(Game.Get<Image>("TransBg").enabled);
 		Assert.Contains("MiniGame-1", Game.More("send SelectionManager MiniGame1\n"));
-		Assert.Contains("MiniGame-2", Game.Play(ToSelection + "send SelectionManager MiniGame2\n"));
+		Assert.Contains("MiniGame-2", Game.Play(Game.ToSelection + "send SelectionManager MiniGame2\n"));
 	}
 
 	[Fact]
 	public void UnlockedCharacterSkipsItsPopupAndHidesItsOverlay()
 	{
-		Game.Play(ToSelection);
+		Game.Play(Game.ToSelection);
 		PlayerPrefs.SetInt("James", 1);
 		Game.More("send SettingButtonsScript HomeButtonClick SelectionScreen\n");
 		Assert.False(Game.Get<Image>("JamesMini").enabled);
@@ -120,9 +117,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J11_EveryPlacementReachesTheAdsAndBackKeyAndPauseAdsWaitForLoading()
+	public void EveryPlacementReachesTheAdsAndBackKeyAndPauseAdsWaitForLoading()
 	{
-		string output = Game.Play(ToMenu + "send AdsController MAIN_MENU\nsend AdsController LOADING_1\nsend AdsController SHOW_ADMOB_INTERSTITIAL\n"
+		string output = Game.Play(Game.ToMenu + "send AdsController MAIN_MENU\nsend AdsController LOADING_1\nsend AdsController SHOW_ADMOB_INTERSTITIAL\n"
 			+ "send AdsController ON_PAUSE\nsend AdsController SHOW_UNITY\nsend AdsController ON_FAIL\nsend AdsController REWARDED_VIDEO\nsend AdsController ON_EXIT\n");
 		foreach (string placement in new[] { "MAIN_MENU", "LOADING_1", "LOADING_2", "ON_PAUSE", "ON_SUCCESS", "ON_FAIL", "ON_EXIT" })
 			Assert.Contains("ConsoliAds interstitial " + placement, output);
@@ -136,14 +133,14 @@ public class MenuTests
 	[Fact]
 	public void PauseAndBackKeyShowNoAdWhileASceneIsLoading()
 	{
-		string output = Game.Play(ToMenu + "send MainmenuManager PlayButtonClick\npause\nkey Escape\nwait 4\n");
+		string output = Game.Play(Game.ToMenu + "send MainmenuManager PlayButtonClick\npause\nkey Escape\nwait 4\n");
 		Assert.DoesNotContain("ON_PAUSE", output);
 		Assert.DoesNotContain("Quit", output);
 		Assert.Contains("ConsoliAds interstitial ON_PAUSE", Game.More("pause\n"));
 	}
 
 	[Fact]
-	public void J12_SampleHooksReachTheirStandIns()
+	public void SampleHooksReachTheirStandIns()
 	{
 		string output = Game.Play("send AdsController showRewardedVideo\nsend AdsController showBanner\nsend AdsController hideBanner\n"
 			+ "send AdsController showExitAd\nsend AdsController showPauseAd\nsend AdsController showGamePlayAd\nsend AdsController showMainMenu\n"
@@ -165,9 +162,9 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J13_LanguageListOffersKnownLanguagesAndButtonActivateSetsItsTarget()
+	public void LanguageListOffersKnownLanguagesAndButtonActivateSetsItsTarget()
 	{
-		Game.Play(ToMenu);
+		Game.Play(Game.ToMenu);
 		UIPopupList list = Game.Get<UIPopupList>("LanguageList");
 		Assert.Equal(new[] { "English", "Deutsch" }, list.items);
 		Assert.Equal("English", list.value);

@@ -7,7 +7,7 @@ public class MiniGameTests
 	const string ToMiniGame1 = Game.ToSelection + "send SelectionManager James\nsend SelectionManager MiniGame1\nwait 0.1\n";
 
 	[Fact]
-	public void J6_JoystickSteersTheTabletThroughThePipesUpToUnlockJames()
+	public void JoystickSteersTheTabletThroughThePipesUpToUnlockJames()
 	{
 		Assert.Contains("Loaded level MiniGame-1", Game.Play(ToMiniGame1 + "stick 0 1 2.6\n"));
 		Assert.Equal(new Color(1, 0, 0), Game.Get<SpriteRenderer>("Tablet").color);
@@ -37,7 +37,7 @@ public class MiniGameTests
 	}
 
 	[Fact]
-	public void J7_BucketMovesOneLaneAndAWrongItemEndsTheGameWhoseOkUnlocks()
+	public void BucketMovesOneLaneAndAWrongItemEndsTheGameWhoseOkUnlocks()
 	{
 		Game.Play(Game.ToSelection + "send SelectionManager Diana\nsend SelectionManager MiniGame2\nwait 0.1\nkey RightArrow\nwait 0.3\n");
 		Assert.Equal(2.5f, Game.Find("Bucket").transform.position.x);

@@ -12,7 +12,7 @@ public class TumorSurgeryTests
 	}
 
 	[Fact]
-	public void J10_TheWholeOperationEndsInTheDonePopupAndBackToSelection()
+	public void TheWholeOperationEndsInTheDonePopupAndBackToSelection()
 	{
 		Game.Play(Game.ToSelection);
 		PlayerPrefs.SetInt("James", 1);
